@@ -4,7 +4,6 @@ using System.Text;
 using System.Resources;
 using System.Reflection;
 using System.Windows;
-using System.Windows.Media.Imaging;
 using System.IO;
 using System.Drawing;
 using System.Runtime;
@@ -14,6 +13,8 @@ using PdfSharp.Drawing;
 using GALRITIXNetwork;
 using System.Diagnostics;
 using PdfSharp.Drawing.Layout;
+using PdfSharp.Fonts;
+using PdfSharp.Snippets.Font;
 
 namespace AlveZa
 {
@@ -53,10 +54,17 @@ namespace AlveZa
 
         public ReportGenerator() 
         {
+            // Times New Roman comes from Windows; elsewhere the fonts embedded in PDFsharp stand in.
+            if (GlobalFontSettings.FallbackFontResolver == null)
+            {
+                GlobalFontSettings.UseWindowsFontsUnderWindows = true;
+                GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
+            }
+
             XPdfFontOptions foOptions = new XPdfFontOptions(PdfSharp.Pdf.PdfFontEncoding.Unicode, PdfSharp.Pdf.PdfFontEmbedding.Default);
             
-            m_fntMain = new XFont(s_fontName, s_fontSize, XFontStyle.Regular, foOptions);
-            m_fntSection = new XFont(s_fontName, s_fontSizeSectionHeader, XFontStyle.Regular, foOptions); 
+            m_fntMain = new XFont(s_fontName, s_fontSize, XFontStyleEx.Regular, foOptions);
+            m_fntSection = new XFont(s_fontName, s_fontSizeSectionHeader, XFontStyleEx.Regular, foOptions); 
         }
 
         /// <summary>
@@ -286,7 +294,7 @@ namespace AlveZa
         protected double printHeader(PdfPage page, XGraphics gfx, XTextFormatter tf, string header, string pageNumber)
         {
             // Draw white rectangle at the top of the page with the title
-            XFont fntHeader = new XFont(s_fontName, s_fontSizeHeader, XFontStyle.Bold, m_foOptions);
+            XFont fntHeader = new XFont(s_fontName, s_fontSizeHeader, XFontStyleEx.Bold, m_foOptions);
 
             XRect rcTitle = new XRect(s_pageMargin, s_pageMargin, page.Width - 2 * s_pageMargin, fntHeader.Height + 2 * s_cellPadding);
             double curY = s_pageMargin + rcTitle.Height;
@@ -314,14 +322,10 @@ namespace AlveZa
                 Image img = (Image)resourceManager.GetObject("GALRITIX_small");
                 if (img != null)
                 {
-                    Bitmap scaledImage = new Bitmap(img);
-                    BitmapData bmpData = scaledImage.LockBits(new Rectangle(0, 0, scaledImage.Width, scaledImage.Height), ImageLockMode.ReadOnly, scaledImage.PixelFormat);
-                    // The pixels are read as Bgr32 no matter what the bitmap's actual format is.
-                    // The stride and size are taken from the locked data.
-                    BitmapSource src = BitmapSource.Create(bmpData.Width, bmpData.Height, 96, 96, System.Windows.Media.PixelFormats.Bgr32, null, bmpData.Scan0, bmpData.Stride * bmpData.Height, bmpData.Stride);
-                    scaledImage.UnlockBits(bmpData);
+                    MemoryStream png = new MemoryStream();
+                    img.Save(png, ImageFormat.Png);
 
-                    XImage iLogo = XImage.FromBitmapSource(src);
+                    XImage iLogo = XImage.FromStream(png);
                     gfx.DrawImage(iLogo, rcTitle.Left, rcTitle.Top);
 
                     img.Dispose();
