@@ -1,19 +1,20 @@
 using System.IO;
 using System.Linq;
 using AlveZa;
+using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Xunit;
 
 public class ReportGeneratorTests
 {
-    private static int CreatedPageCount(params ReportEntry[] entries)
+    private static PdfDocument CreateReport(params ReportEntry[] entries)
     {
         string file = Path.GetTempFileName();
         try
         {
             ReportPage page = new ReportPage("Pagina", "Page") { Entries = entries };
             new ReportGenerator().CreateReport(file, "FAT", new[] { page }, ReportLanguage.EN, showReport: false);
-            return PdfReader.Open(file, PdfDocumentOpenMode.Import).PageCount;
+            return PdfReader.Open(file, PdfDocumentOpenMode.Import);
         }
         finally
         {
@@ -22,15 +23,18 @@ public class ReportGeneratorTests
     }
 
     [Fact]
-    public void CreateReportStartsNewPagesOnRequestAndWhenFull()
+    public void CreateReportStartsNewPagesOnRequestAndWhenFullWithTheLogoOnEach()
     {
-        Assert.Equal(1, CreatedPageCount(new ReportEntry(ReportEntryType.Field, "A", "A") { Value = "1" }));
-        Assert.Equal(2, CreatedPageCount(
+        Assert.Equal(1, CreateReport(new ReportEntry(ReportEntryType.Field, "A", "A") { Value = "1" }).PageCount);
+        PdfDocument document = CreateReport(
             new ReportEntry(ReportEntryType.Field, "A", "A") { Value = "1" },
             new ReportEntry(ReportEntryType.NewPage),
-            new ReportEntry(ReportEntryType.Field, "B", "B")));
+            new ReportEntry(ReportEntryType.Field, "B", "B"));
+        Assert.Equal(2, document.PageCount);
+        // The logo is drawn on each page.
+        Assert.All(document.Pages.Cast<PdfPage>(), page => Assert.Single(page.Resources.Elements.GetDictionary("/XObject").Elements));
         ReportEntry[] rows = Enumerable.Range(0, 60).Select(i => new ReportEntry(ReportEntryType.Field, "R" + i, "R" + i) { Value = "v" }).ToArray();
-        Assert.Equal(2, CreatedPageCount(rows));
+        Assert.Equal(2, CreateReport(rows).PageCount);
     }
 
     [Fact]
