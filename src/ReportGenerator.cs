@@ -69,7 +69,7 @@ namespace AlveZa
 
         /// <summary>
         /// Only LAN devices produce a customer-based path. Any other device gets prefix_yyyyMMdd
-        /// with no folder and no extension, whatever the flags say.
+        /// with no folder, since it has no model, and ".pdf" when includeExtension asks for it.
         /// </summary>
         public static string GetFATPath(GALRITIXDevice dev, bool includeFolder = true, bool includeExtension = false, string prefix = "FAT_report")
         {
@@ -82,12 +82,14 @@ namespace AlveZa
                 string customerId = lanDevice.GetPropertyString((ushort)GALRITIXProperty.CustomerId, 0, 0);
                 string objectId = lanDevice.GetPropertyString((ushort)GALRITIXProperty.ObjectId, 0, 0);
 
-                // The call passes objectId as FATPath's customerId parameter and customerId as its
-                // objectId parameter. The resulting name is therefore objectId_customerId.
-                outputFile = FATPath(lanDevice.ModelType, objectId, customerId, includeFolder, includeExtension, prefix);                
+                outputFile = FATPath(lanDevice.ModelType, customerId, objectId, includeFolder, includeExtension, prefix);                
 			}
             else
+            {
                 outputFile = string.Format("{0}_{1}", prefix, DateTime.Now.ToString("yyyyMMdd"));
+                if (includeExtension)
+                    outputFile += ".pdf";
+            }
 
             return outputFile;
         }
@@ -254,10 +256,9 @@ namespace AlveZa
             else
                 outputFile = string.Format("{0}_{1}_{2}", prefix, objectId, DateTime.Now.ToString("yyyyMMdd"));
 
-            // ChangeExtension replaces anything after the last dot in the name. For example,
-            // customer "A.B" with object "7" gives "A.B_7", which becomes "A.pdf".
+            // Appended rather than changed, so a dotted name such as "A.B_7" keeps all of itself.
             if (includeExtension)
-                outputFile = Path.ChangeExtension(outputFile, ".pdf");
+                outputFile += ".pdf";
 
             return outputFile;
         }

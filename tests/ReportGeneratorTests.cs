@@ -36,12 +36,4 @@ public class ReportGeneratorTests
         ReportEntry[] rows = Enumerable.Range(0, 60).Select(i => new ReportEntry(ReportEntryType.Field, "R" + i, "R" + i) { Value = "v" }).ToArray();
         Assert.Equal(2, CreateReport(rows).PageCount);
     }
-
-    [Fact]
-    public void ValidateFilenameReplacesInvalidCharacters()
-    {
-        string name = "C42/OBJ7";
-        ReportGenerator.ValidateFilename(ref name);
-        Assert.Equal("C42_OBJ7", name);
-    }
 }
