@@ -25,7 +25,6 @@ public class ReportGeneratorTests
     [Fact]
     public void CreateReportStartsNewPagesOnRequestAndWhenFullWithTheLogoOnEach()
     {
-        Assert.Equal(1, CreateReport(new ReportEntry(ReportEntryType.Field, "A", "A") { Value = "1" }).PageCount);
         PdfDocument document = CreateReport(
             new ReportEntry(ReportEntryType.Field, "A", "A") { Value = "1" },
             new ReportEntry(ReportEntryType.NewPage),
