@@ -357,7 +357,7 @@ namespace AlveZa
             tf.DrawString(label, m_fntMain, m_colText, getTextRect(rc), XStringFormats.TopLeft);
 
             // Checkbox
-            rc = new XRect((startBlock + checkBoxOffset) * blockSize, y + (rowHeight - checkBoxWidth) / 2, checkBoxWidth, checkBoxHeight);
+            rc = new XRect(s_pageMargin + (startBlock + checkBoxOffset) * blockSize, y + (rowHeight - checkBoxWidth) / 2, checkBoxWidth, checkBoxHeight);
             gfx.DrawRectangle(m_colBackground, rc);
             gfx.DrawRectangle(XPens.Black, rc);
 
