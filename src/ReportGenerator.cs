@@ -458,8 +458,6 @@ namespace AlveZa
 
             double curY = printHeader(p, gfx, tf, title, string.Format("Page {0}", pageindex));
 
-            double blockSize = ((p.Width - 2 * s_pageMargin) / 2);
-
             double rowLeft = curY;    
             double rowMiddle = curY;
             double rowRight = curY;
