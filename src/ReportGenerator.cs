@@ -559,14 +559,14 @@ namespace AlveZa
                                 case ReportColumnType.Triple:
                                     // A third of the 8 blocks is 8/3, written here as twice 8/6.
                                     // Each third starts at 0, 8/3 or 16/3 blocks.
-                                    double twoThirth = 8.0 / 6;
+                                    double sixth = 8.0 / 6;
 
                                     if (columnIndex % 3 == 0)
-                                        printCheckBox(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, ref rowLeft, 0, twoThirth * 2);
+                                        printCheckBox(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, ref rowLeft, 0, sixth * 2);
                                     else if (columnIndex % 3 == 1)
-                                        printCheckBox(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, ref rowMiddle, twoThirth * 2, twoThirth * 2);
+                                        printCheckBox(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, ref rowMiddle, sixth * 2, sixth * 2);
                                     else if (columnIndex % 3 == 2)
-                                        printCheckBox(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, ref rowRight, twoThirth * 4, twoThirth * 2);
+                                        printCheckBox(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, ref rowRight, sixth * 4, sixth * 2);
 
                                     columnIndex++;                                    
                                     break;
@@ -591,14 +591,14 @@ namespace AlveZa
                                 case ReportColumnType.Triple:
                                     // Each third is split in half, giving 4/3 blocks for the label
                                     // and 4/3 for the value.
-                                    double twoThirth = 8.0 / 6;
+                                    double sixth = 8.0 / 6;
 
                                     if (columnIndex % 3 == 0)
-                                        printLabelValue(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, value, ref rowLeft, 0, twoThirth, twoThirth);
+                                        printLabelValue(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, value, ref rowLeft, 0, sixth, sixth);
                                     else if (columnIndex % 3 == 1)
-                                        printLabelValue(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, value, ref rowMiddle, twoThirth * 2, twoThirth, twoThirth);
+                                        printLabelValue(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, value, ref rowMiddle, sixth * 2, sixth, sixth);
                                     else if (columnIndex % 3 == 2)
-                                        printLabelValue(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, value, ref rowRight, twoThirth * 4, twoThirth, twoThirth);
+                                        printLabelValue(p, gfx, tf, language == ReportLanguage.NL ? entry.LabelNL : entry.LabelEN, value, ref rowRight, sixth * 4, sixth, sixth);
 
                                     columnIndex++;
                                     break;
